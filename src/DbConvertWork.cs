@@ -44,7 +44,7 @@ namespace Jego3DbConvert
             // A repeat run on the same MySQL source sets m_bRecentSameDB, which makes
             // CheckDateTimeValue skip the date repair. Any non-MySQL source resets the remembered
             // name.
-            if (_fromDB.DbKind == MjLibWinform.DB.Database.DbTypes.MYSQL && m_sRecentDB == _fromDB.DbName)
+            if (_fromDB.DbKind == MjLibWinform.DB.Database.DbTypes.MySQL && m_sRecentDB == _fromDB.DbName)
             {
                 m_bRecentSameDB = true;
             }
@@ -104,7 +104,7 @@ namespace Jego3DbConvert
             m_frmMain.AddLog("■ 전환시작");
 
             // 4. MS-Access일 경우
-            if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MDB)
+            if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MSAccess)
             {
                 // For an Access target the OleDb connection is closed before DAO opens the same
                 // file. After this, rows go in through m_toDao and not through m_toDB.
@@ -128,7 +128,7 @@ namespace Jego3DbConvert
 
             // Foreign key checks stay off for the whole copy, so tables can be filled in list
             // order whatever references they hold.
-            if(m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MYSQL) {
+            if(m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MySQL) {
                 m_toDB.ExecuteNonQuery("SET FOREIGN_KEY_CHECKS = 0");
             }
 
@@ -148,12 +148,12 @@ namespace Jego3DbConvert
 
             // Foreign key checks are turned back on and the DAO database is closed before the
             // error return, so a failed run does not leave them open.
-            if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MYSQL)
+            if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MySQL)
             {
                 m_toDB.ExecuteNonQuery("SET FOREIGN_KEY_CHECKS = 1");
             }
 
-            if(m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MDB && m_toDao != null)
+            if(m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MSAccess && m_toDao != null)
             {
                 m_toDao.Close();
             }
@@ -242,7 +242,7 @@ namespace Jego3DbConvert
             }
 
             // 원천 DB가 MYSQL이 아닐때는 이 오류가 발생하지 않음
-            if (m_fromDB.DataBaseKind != MjLibWinform.DB.Database.DbTypes.MYSQL)
+            if (m_fromDB.DataBaseKind != MjLibWinform.DB.Database.DbTypes.MySQL)
             {
                 return;
             }
@@ -272,7 +272,7 @@ namespace Jego3DbConvert
         private bool DropSelfJoinKeys()
         {
             // 대상 DB가 MDB 가 아니면 못함.
-            if (m_toDB.DataBaseKind != MjLibWinform.DB.Database.DbTypes.MDB)
+            if (m_toDB.DataBaseKind != MjLibWinform.DB.Database.DbTypes.MSAccess)
             {
                 return true;
             }
@@ -315,7 +315,7 @@ namespace Jego3DbConvert
         private bool AddSelfJoinKeys()
         {
             // 대상 DB가 MDB 가 아니면 못함.
-            if (m_toDB.DataBaseKind != MjLibWinform.DB.Database.DbTypes.MDB)
+            if (m_toDB.DataBaseKind != MjLibWinform.DB.Database.DbTypes.MSAccess)
             {
                 return true;
             }
@@ -367,7 +367,7 @@ namespace Jego3DbConvert
 
         private int TruncateForce(string _tableName)
         {
-            if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MYSQL)
+            if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MySQL)
             {
                 // Checks are turned off around each TRUNCATE on MySQL, because TRUNCATE of a
                 // referenced table is refused while they are on.
@@ -376,7 +376,7 @@ namespace Jego3DbConvert
 
             int nQ = m_toDB.ExecuteNonQuery("TRUNCATE " + _tableName);
 
-            if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MYSQL)
+            if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MySQL)
             {
                 m_toDB.ExecuteNonQuery("SET FOREIGN_KEY_CHECKS = 1");
             }
@@ -571,7 +571,7 @@ namespace Jego3DbConvert
             DataTable dtTemp = m_fromDB.GetDataTable(sSql, true);
             try
             {
-                if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MDB)
+                if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MSAccess)
                 {
                     if (DaoTransferToMDB(dtTemp, _listItem.TableName) == false)
                     {
@@ -613,7 +613,7 @@ namespace Jego3DbConvert
                         fix.Append(")");
 
                         // 멀티 로우 인서트를 하도록 함.
-                        if (m_toDB.DataBaseKind != MjLibWinform.DB.Database.DbTypes.MYSQL || sbSql.Length > SQL_MAX_PACKET || UseMultiInsert == false)
+                        if (m_toDB.DataBaseKind != MjLibWinform.DB.Database.DbTypes.MySQL || sbSql.Length > SQL_MAX_PACKET || UseMultiInsert == false)
                         {
                             // Nothing is sent when only the header is pending, as happens for the
                             // first row.
@@ -699,7 +699,7 @@ namespace Jego3DbConvert
                         continue;
                     }
 
-                    if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MDB)
+                    if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MSAccess)
                     {
                         if (DaoTransferToMDB(dtTemp, _listItem.TableName) == false)
                         {
@@ -745,7 +745,7 @@ namespace Jego3DbConvert
                             fix.Append(")");
 
                             // 멀티 로우 인서트를 하도록 함.
-                            if (m_toDB.DataBaseKind != MjLibWinform.DB.Database.DbTypes.MYSQL
+                            if (m_toDB.DataBaseKind != MjLibWinform.DB.Database.DbTypes.MySQL
                                 || sbSql.Length > SQL_MAX_PACKET 
                                 || UseMultiInsert == false)
                             {

@@ -208,6 +208,7 @@ namespace Jego3DbConvert
 			this.btnOpenMDbLeft2.TabIndex = 9;
 			this.btnOpenMDbLeft2.Text = "엑세스";
 			this.btnOpenMDbLeft2.UseVisualStyleBackColor = true;
+			this.btnOpenMDbLeft2.Click += new System.EventHandler(this.btnOpenDbFile_Click);
 			// 
 			// btnOpenFolderLeft2
 			// 

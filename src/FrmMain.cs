@@ -468,7 +468,7 @@ namespace Jego3DbConvert
 
             // For an Access target the DbIP field holds the file path, so Process.Start opens that
             // database file.
-            if (m_dbWork[1].DbKind == Database.DbTypes.Access)
+            if (m_dbWork[1].DbKind == Database.DbTypes.MSAccess)
             {
                 MessageBox.Show("전환작업이 완료되었습니다.\n\n엑세스에서 [압축 및 복구]를 해야 안정적으로 사용 할 수 있습니다.", "작업완료");
 
