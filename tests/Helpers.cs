@@ -108,11 +108,27 @@ namespace Jego3DbConvert.Tests
         }
 
         /// <summary>
+        /// Runs the statements and closes the connection, so it is no session on the server.
+        /// </summary>
+        public static void Exec(Database _db, params string[] _sqls)
+        {
+            foreach (string sql in _sqls)
+            {
+                if (_db.ExecuteNonQuery(sql) < 0)
+                {
+                    throw new InvalidOperationException(sql);
+                }
+            }
+            _db.CloseDB();
+        }
+
+        /// <summary>
         /// The rows as text, so both sides compare: numbers by value, dates to the second.
         /// </summary>
         public static string Dump(Database _db, string _table)
         {
             DataTable table = _db.GetDataTable("SELECT * FROM " + _table + " ORDER BY 1");
+            _db.CloseDB();
             return string.Join("\n", table.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(v =>
                 v == DBNull.Value ? "NULL"
                 : v is DateTime ? ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss")
