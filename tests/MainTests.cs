@@ -32,6 +32,8 @@ namespace Jego3DbConvert.Tests
             m_local.CloseDB();
             GVar.LoginUser = new EmployeeInfo { ID = "kim", Passwd = "kim1234", Name = "김철수", GroupCode = 10 };
             Settings.Default.RecentFindText = string.Empty;
+            // As at a new start of the program: no MySQL source remembered from an earlier run.
+            typeof(DbConvertWork).GetField("m_sRecentDB", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
         }
 
         public void Dispose()
