@@ -111,6 +111,19 @@ namespace MjLibWinform.DB
         /// </summary>
         public int ExecuteNonQuery(string _sql)
         {
+            return ExecuteNonQuery(_sql, true);
+        }
+
+        /// <summary>
+        /// As ExecuteNonQuery, but an error is not written to the log.
+        /// </summary>
+        public int ExecuteNonQuerySilent(string _sql)
+        {
+            return ExecuteNonQuery(_sql, false);
+        }
+
+        private int ExecuteNonQuery(string _sql, bool _isLogError)
+        {
             try
             {
                 using (DbCommand cmd = CreateCommand(_sql))
@@ -120,25 +133,10 @@ namespace MjLibWinform.DB
             }
             catch (Exception ex)
             {
-                WriteErrorLog(_sql, ex);
-                return -1;
-            }
-        }
-
-        /// <summary>
-        /// As ExecuteNonQuery, but an error is not written to the log.
-        /// </summary>
-        public int ExecuteNonQuerySilent(string _sql)
-        {
-            try
-            {
-                using (DbCommand cmd = CreateCommand(_sql))
+                if (_isLogError)
                 {
-                    return cmd.ExecuteNonQuery();
+                    WriteErrorLog(_sql, ex);
                 }
-            }
-            catch (Exception)
-            {
                 return -1;
             }
         }
