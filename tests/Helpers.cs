@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using MjLibWinform.DB;
@@ -48,6 +49,23 @@ namespace Jego3DbConvert.Tests
                 };
                 timer.Start();
                 _action();
+            }
+        }
+
+        /// <summary>
+        /// Runs _action with the sign-in server out of reach: the HTTP proxy points at a closed port.
+        /// </summary>
+        public static void WithServerDown(Action _action)
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
+            try
+            {
+                _action();
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
             }
         }
 

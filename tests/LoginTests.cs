@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Net;
 using System.Windows.Forms;
 using Jego3DbConvert.Properties;
 using Xunit;
@@ -74,16 +73,7 @@ namespace Jego3DbConvert.Tests
                 Assert.Equal(DialogResult.None, login.DialogResult);
                 Assert.True(login.Visible);
 
-                IWebProxy proxy = WebRequest.DefaultWebProxy;
-                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
-                try
-                {
-                    Assert.NotEqual(string.Empty, signIn("kim", "kim1234"));
-                }
-                finally
-                {
-                    WebRequest.DefaultWebProxy = proxy;
-                }
+                WithServerDown(() => Assert.NotEqual(string.Empty, signIn("kim", "kim1234")));
                 Assert.False(login.Visible);
                 Assert.NotEqual(DialogResult.OK, login.DialogResult);
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -208,16 +207,7 @@ namespace Jego3DbConvert.Tests
         {
             Open("user1");
             C<CheckBox>(m_frm, "chkLocalhost").Checked = true;
-            IWebProxy proxy = WebRequest.DefaultWebProxy;
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
-            try
-            {
-                Assert.StartsWith("예상시간은", Click("btnEstimatedTime", "Yes", "OK")[1]);
-            }
-            finally
-            {
-                WebRequest.DefaultWebProxy = proxy;
-            }
+            WithServerDown(() => Assert.StartsWith("예상시간은", Click("btnEstimatedTime", "Yes", "OK")[1]));
             Assert.Equal("localhost", C<Label>(m_frm, "lblFromIP").Text);
             Assert.Contains("DB 연결중...MySQL localhost j3_user1", Log);
             Assert.Contains("CREATE DATABASE `j3_user1`", Click("btnHelpLocalhost", "OK").Single());
