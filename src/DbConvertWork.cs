@@ -374,7 +374,8 @@ namespace Jego3DbConvert
                 m_toDB.ExecuteNonQuery("SET FOREIGN_KEY_CHECKS = 0");
             }
 
-            int nQ = m_toDB.ExecuteNonQuery("TRUNCATE " + _tableName);
+            // Access has no TRUNCATE, so its tables are cleared with DELETE.
+            int nQ = m_toDB.ExecuteNonQuery((m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MySQL ? "TRUNCATE " : "DELETE FROM ") + _tableName);
 
             if (m_toDB.DataBaseKind == MjLibWinform.DB.Database.DbTypes.MySQL)
             {

@@ -326,8 +326,8 @@ namespace Jego3DbConvert
                             IsJ2J3Convert == true)
                         {
                             // 상품과 매칭되는 분류코드가 있으므로 먼저 삭제
-                            Conn.ExecuteNonQuery("TRUNCATE product_d");
-                            Conn.ExecuteNonQuery("TRUNCATE product_m");
+                            Conn.ExecuteNonQuery("DELETE FROM product_d");
+                            Conn.ExecuteNonQuery("DELETE FROM product_m");
 
                             // 하위분류를 제거하면서 모두 삭제
                             string sql = "SELECT code FROM product_category ORDER BY code DESC";

@@ -80,11 +80,6 @@ namespace MjLibWinform.DB
             m_queryNo = _queryNo;
         }
 
-        protected virtual string ToDialect(string _sql)
-        {
-            return _sql;
-        }
-
         protected virtual object ToScalar(object _value)
         {
             return _value;
@@ -93,7 +88,7 @@ namespace MjLibWinform.DB
         private DbCommand CreateCommand(string _sql)
         {
             DbCommand cmd = GetDbConnection().CreateCommand();
-            cmd.CommandText = ToDialect(_sql);
+            cmd.CommandText = _sql;
             return cmd;
         }
 
@@ -298,8 +293,8 @@ namespace MjLibWinform.DB
     }
 
     /// <summary>
-    /// The "mdb" is a SQLite file at the given path. Access has no TRUNCATE, so it runs as DELETE,
-    /// and whole numbers come back as Int32 where they fit, as Access integers do.
+    /// The "mdb" is a SQLite file at the given path. Like Access, it has no TRUNCATE and refuses it.
+    /// Whole numbers come back as Int32 where they fit, as Access integers do.
     /// </summary>
     public class DbMDB : Database
     {
@@ -311,11 +306,6 @@ namespace MjLibWinform.DB
         protected override DbConnection CreateConnection(string _host, string _db, string _user, string _passwd, string _extra)
         {
             return new SqliteConnection("Data Source=" + _host);
-        }
-
-        protected override string ToDialect(string _sql)
-        {
-            return _sql.StartsWith("TRUNCATE ") ? "DELETE FROM " + _sql.Substring("TRUNCATE ".Length) : _sql;
         }
 
         protected override object ToScalar(object _value)
