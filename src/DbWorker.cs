@@ -125,7 +125,7 @@ namespace Jego3DbConvert
                 }
                 else
                 {
-                    string postData = string.Format("&mj_uid={0}&mj_passwd={1}&uid={2}&appcode={3}", GVar.LoginUser.ID, GVar.LoginUser.Passwd, _userID, (int)_csAppId);
+                    string postData = string.Format("&mj_uid={0}&mj_passwd={1}&uid={2}&appcode={3}", Uri.EscapeDataString(GVar.LoginUser.ID), Uri.EscapeDataString(GVar.LoginUser.Passwd), Uri.EscapeDataString(_userID), (int)_csAppId);
 
                     if (NetUtil.GetWebPostResult2("http://server.example/login/cs_user_info.php", postData, out webResult, out iResult) == false)
                     {

@@ -75,7 +75,7 @@ namespace Jego3DbConvert
         {
             string webResult;
             int errno;
-            string postData = string.Format("&uid={0}&passwd={1}&mac={2}", uid, upwd, MyPC.GetMacAddress());
+            string postData = string.Format("&uid={0}&passwd={1}&mac={2}", Uri.EscapeDataString(uid), Uri.EscapeDataString(upwd), MyPC.GetMacAddress());
 
             if(NetUtil.GetWebPostResult2("http://server.example/login/inhouse_login.php", postData, out webResult, out errno) == false)
             {
@@ -135,7 +135,7 @@ namespace Jego3DbConvert
 
         private bool DoLogin(string uid, string upwd, out string result, out int errno)
         {
-            string postData = string.Format("&uid={0}&passwd={1}&mac={2}", uid, upwd, MyPC.GetMacAddress());
+            string postData = string.Format("&uid={0}&passwd={1}&mac={2}", Uri.EscapeDataString(uid), Uri.EscapeDataString(upwd), MyPC.GetMacAddress());
 
             return NetUtil.GetWebPostResult2("http://server.example/login/inhouse_login.php", postData, out result, out errno);
         }

@@ -54,7 +54,7 @@ namespace Jego3DbConvert.Tests
         }
 
         [Fact]
-        public void SignInRefusesEmptyFieldsAndUnknownOrWrongAccounts_AndClosesWhenTheServerIsDown()
+        public void SignInRefusesEmptyFieldsAndUnknownOrWrongAccounts_SendsFormCharactersIntact_AndClosesWhenTheServerIsDown()
         {
             using (FrmLogin login = new FrmLogin())
             {
@@ -72,6 +72,9 @@ namespace Jego3DbConvert.Tests
                 Assert.Equal(string.Empty, signIn("nobody", "kim1234"));
                 Assert.Equal(DialogResult.None, login.DialogResult);
                 Assert.True(login.Visible);
+                Assert.Equal(string.Empty, signIn("park", "park&1+2"));
+                Assert.Equal(DialogResult.OK, login.DialogResult);
+                login.DialogResult = DialogResult.None;
 
                 WithServerDown(() => Assert.NotEqual(string.Empty, signIn("kim", "kim1234")));
                 Assert.False(login.Visible);

@@ -150,6 +150,7 @@ namespace Jego3DbConvert.Tests
         [Fact]
         public void Job4_TheEstimateCountsEveryListedTableOnTheSource()
         {
+            GVar.LoginUser = new EmployeeInfo { ID = "park", Passwd = "park&1+2" };
             Open("user1");
             C<CheckBox>(m_frm, "chkAll").Checked = false;
 
