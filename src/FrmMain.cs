@@ -136,6 +136,8 @@ namespace Jego3DbConvert
             if (!IsValid(true))
             {
                 AddLog("유효성 검사 실패!");
+                m_dbWork[0].Close();
+                m_dbWork[1].Close();
                 return;
             }
 
