@@ -734,7 +734,7 @@ namespace Jego3DbConvert
             }
 
             TableListItem2 item;
-            bool totCnt = false;
+            bool isCountDiffer = false;
             // Only checked tables are compared, so an unchecked table whose counts differ does not
             // fail the run. fromRowCount here sums only the checked tables, so it can be smaller
             // than the full source total.
@@ -748,11 +748,11 @@ namespace Jego3DbConvert
                     AddLog(string.Format(
                         "[ERR] 건수다름: {0} ({1:n0} ---> {2:n0}) (차이:{3:n0})",
                         item.TableName, item.FromDataCount, item.ToDataCount, item.FromDataCount - item.ToDataCount));
-                    totCnt = true;
+                    isCountDiffer = true;
                 }
             }
 
-            if (totCnt)
+            if (isCountDiffer)
             {
                 MsgBox.ShowError("전환완료된 DB의 자료건수가 다릅니다.", "");
                 return false;
