@@ -347,10 +347,7 @@ namespace Jego3DbConvert
                 // after a clear so the item shows the new state.
                 if (tableInfo.ToDataCount > 0)
                 {
-                    bool bQ = false;
-                    bQ = TruncateForce(tableInfo.TableName) >= 0;
-
-                    if (bQ)
+                    if (TruncateForce(tableInfo.TableName) >= 0)
                     {
                         tableInfo.ToDataCount = 0;
                     }
