@@ -1,4 +1,3 @@
-using Jego3DbConvert;
 using MjLibWinform;
 using System;
 using System.Windows.Forms;
