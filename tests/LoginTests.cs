@@ -17,7 +17,7 @@ namespace Jego3DbConvert.Tests
         }
 
         [Fact]
-        public void Job1_SignInOpensTheMainWindow_AndASavedPasswordSignsInAtTheNextStart()
+        public void SignInOpensTheMainWindow_AndASavedPasswordSignsInAtTheNextStart()
         {
             bool mainShown = false;
             WithTimer(() => typeof(FrmMain).Assembly.EntryPoint.Invoke(null, null), () =>

@@ -102,7 +102,7 @@ namespace Jego3DbConvert.Tests
         }
 
         [Fact]
-        public void Job2_TheMainWindowRestoresItsIdDirectionAndFindTextAfterARestart()
+        public void TheMainWindowRestoresItsIdDirectionAndFindTextAfterARestart()
         {
             Open("user1");
             C<TextBox>(m_frm, "txtFromID").Text = "user2";
@@ -119,7 +119,7 @@ namespace Jego3DbConvert.Tests
         }
 
         [Fact]
-        public void Job3_TheTableListChecksAroundTheSelectedTable_AndFindsATableByItsName()
+        public void TheTableListChecksAroundTheSelectedTable_AndFindsATableByItsName()
         {
             Open("user1");
             Label count = C<Label>(m_frm, "lblTablesCount");
@@ -148,7 +148,7 @@ namespace Jego3DbConvert.Tests
         }
 
         [Fact]
-        public void Job4_TheEstimateCountsEveryListedTableOnTheSource()
+        public void TheEstimateCountsEveryListedTableOnTheSource()
         {
             GVar.LoginUser = new EmployeeInfo { ID = "park", Passwd = "park&1+2" };
             Open("user1");
@@ -174,7 +174,7 @@ namespace Jego3DbConvert.Tests
         }
 
         [Fact]
-        public void Job5_StartFromLocalToCsCopiesTheTablesIntoMariaDb_KeepingEveryValue()
+        public void StartFromLocalToCsCopiesTheTablesIntoMariaDb_KeepingEveryValue()
         {
             Open("user1");
             List<string> texts = Click("btnStart", "Yes", "OK");
@@ -186,7 +186,7 @@ namespace Jego3DbConvert.Tests
         }
 
         [Fact]
-        public void Job6_StartFromCsToLocalRepairsZeroDatesOnTheSource_AndWritesThroughDao()
+        public void StartFromCsToLocalRepairsZeroDatesOnTheSource_AndWritesThroughDao()
         {
             Db.Exec(m_cs, "INSERT INTO customers VALUES (7, 'it\\'s \\\\ 한글', 10.25, 2.5, 1, 'x', '2020-02-29 12:34:56'), (8, NULL, NULL, NULL, 0, NULL, NULL)",
                 "INSERT INTO authority_item VALUES (1, 'a', '0000-00-00 00:00:00')",
@@ -204,7 +204,7 @@ namespace Jego3DbConvert.Tests
         }
 
         [Fact]
-        public void Job7_LocalhostUsesJ3IdOnThisMachineWithoutTheServer_AndShowsTheCreateScript()
+        public void LocalhostUsesJ3IdOnThisMachineWithoutTheServer_AndShowsTheCreateScript()
         {
             Open("user1");
             C<CheckBox>(m_frm, "chkLocalhost").Checked = true;
@@ -215,7 +215,7 @@ namespace Jego3DbConvert.Tests
         }
 
         [Fact]
-        public void Job8_TheFolderButtonShowsTheLocalFileInExplorer_AndTheAccessButtonOpensIt()
+        public void TheFolderButtonShowsTheLocalFileInExplorer_AndTheAccessButtonOpensIt()
         {
             Open("user1");
             File.Delete("explorer.log");
@@ -229,7 +229,7 @@ namespace Jego3DbConvert.Tests
         }
 
         [Fact]
-        public void Job9_TheLogGoesToTheLogFolder_WhenTheBoxPasses60000Characters_AndWhenTheWindowCloses()
+        public void TheLogGoesToTheLogFolder_WhenTheBoxPasses60000Characters_AndWhenTheWindowCloses()
         {
             Db.Exec(m_cs, "CREATE TRIGGER one_more AFTER INSERT ON offices FOR EACH ROW INSERT INTO depart VALUES (NEW.code, 'extra')");
             Open("user1");
